@@ -107,8 +107,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetFirstRipple(ref iTrace, ref iRipple, ref dLowInput, ref dHighInput, ref dRipple);
-				return ret;
+				return ocx.GetFirstRipple(ref iTrace, ref iRipple, ref dLowInput, ref dHighInput, ref dRipple);
 			}
 		}
 
@@ -120,8 +119,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetNextRipple(ref iTrace, ref iRipple, ref dLowInput, ref dHighInput, ref dRipple);
-				return ret;
+				return ocx.GetNextRipple(ref iTrace, ref iRipple, ref dLowInput, ref dHighInput, ref dRipple);
 			}
 		}
 
@@ -133,8 +131,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				short ret = ocx.AddMarker(iTrace, dValue, bDiscrete);
-				return ret;
+				return ocx.AddMarker(iTrace, dValue, bDiscrete);
 			}
 		}
 
@@ -146,8 +143,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				short ret = ocx.AddLineLimit(iTrace, bMax, dLowInput, dLowOutput, dHighInput, dHighOutput);
-				return ret;
+				return ocx.AddLineLimit(iTrace, bMax, dLowInput, dLowOutput, dHighInput, dHighOutput);
 			}
 		}
 
@@ -159,8 +155,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				int ret = ocx.GetClosestPoint(iTrace, dInput);
-				return ret;
+				return ocx.GetClosestPoint(iTrace, dInput);
 			}
 		}
 
@@ -208,8 +203,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				string ret = ocx.GetMarkerTitle(iTrace, iMarker);
-				return ret;
+				return ocx.GetMarkerTitle(iTrace, iMarker);
 			}
 		}
 
@@ -257,8 +251,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				short ret = ocx.GetZoomMode();
-				return ret;
+				return ocx.GetZoomMode();
 			}
 		}
 
@@ -282,8 +275,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetMarkerUserMayDelete(iTrace, iMarker);
-				return ret;
+				return ocx.GetMarkerUserMayDelete(iTrace, iMarker);
 			}
 		}
 
@@ -295,8 +287,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetGraticuleMode();
-				return ret;
+				return ocx.GetGraticuleMode();
 			}
 		}
 
@@ -308,8 +299,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetLimitMarkerMode();
-				return ret;
+				return ocx.GetLimitMarkerMode();
 			}
 		}
 
@@ -345,8 +335,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetFirstLimitMarker(ref iTrace, ref iMarker, ref bShowAnnotation, ref bShowTitle);
-				return ret;
+				return ocx.GetFirstLimitMarker(ref iTrace, ref iMarker, ref bShowAnnotation, ref bShowTitle);
 			}
 		}
 
@@ -358,8 +347,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetNextLimitMarker(ref iTrace, ref iMarker, ref bShowAnnotation, ref bShowTitle);
-				return ret;
+				return ocx.GetNextLimitMarker(ref iTrace, ref iMarker, ref bShowAnnotation, ref bShowTitle);
 			}
 		}
 
@@ -407,8 +395,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				short ret = ocx.AddTraceList(iNumberOfPoints, ref pdFreqList, bEqualXAxisSpacing);
-				return ret;
+				return ocx.AddTraceList(iNumberOfPoints, ref pdFreqList, bEqualXAxisSpacing);
 			}
 		}
 
@@ -444,8 +431,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				short ret = ocx.AddTraceListVariant(freqarray, bEqualXAxisSpacing);
-				return ret;
+				return ocx.AddTraceListVariant(freqarray, bEqualXAxisSpacing);
 			}
 		}
 
@@ -601,8 +587,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				short ret = ocx.AddTrace(iNumberOfPoints, dLowInput, dHighInput);
-				return ret;
+				return ocx.AddTrace(iNumberOfPoints, dLowInput, dHighInput);
 			}
 		}
 
@@ -746,8 +731,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetFirstLimit(ref iTrace, ref iLimit, ref bMax, ref dLowInput, ref dLowOutput, ref dHighInput, ref dHighOutput);
-				return ret;
+				return ocx.GetFirstLimit(ref iTrace, ref iLimit, ref bMax, ref dLowInput, ref dLowOutput, ref dHighInput, ref dHighOutput);
 			}
 		}
 
@@ -759,8 +743,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetNextLimit(ref iTrace, ref iLimit, ref bMax, ref dLowInput, ref dLowOutput, ref dHighInput, ref dHighOutput);
-				return ret;
+				return ocx.GetNextLimit(ref iTrace, ref iLimit, ref bMax, ref dLowInput, ref dLowOutput, ref dHighInput, ref dHighOutput);
 			}
 		}
 
@@ -784,8 +767,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetFirstMarker(ref iTrace, ref iMarker, ref dInput, ref dOutput);
-				return ret;
+				return ocx.GetFirstMarker(ref iTrace, ref iMarker, ref dInput, ref dOutput);
 			}
 		}
 
@@ -797,8 +779,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				bool ret = ocx.GetNextMarker(ref iTrace, ref iMarker, ref dInput, ref dOutput);
-				return ret;
+				return ocx.GetNextMarker(ref iTrace, ref iMarker, ref dInput, ref dOutput);
 			}
 		}
 
@@ -822,8 +803,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				short ret = ocx.GetLimitMode();
-				return ret;
+				return ocx.GetLimitMode();
 			}
 		}
 
@@ -859,8 +839,7 @@ namespace Axtracelib
 			}
 			else 
 			{
-				short ret = ocx.AddRippleLimit(iTrace, dLowInput, dHighInput, dRippleTolerance);
-				return ret;
+				return ocx.AddRippleLimit(iTrace, dLowInput, dHighInput, dRippleTolerance);
 			}
 		}
 
@@ -890,14 +869,12 @@ namespace Axtracelib
 
 		public virtual void Properties()
 		{
-			EventArgs e = new EventArgs();
-			parent.RaiseOnProperties(parent, e);
+			parent.RaiseOnProperties(parent, new EventArgs());
 		}
 
 		public virtual void ShowHelp(int nHelpID)
 		{
-			_DTraceEvents_ShowHelpEvent e = new _DTraceEvents_ShowHelpEvent(nHelpID);
-			parent.RaiseOnShowHelp(parent, e);
+			parent.RaiseOnShowHelp(parent, new _DTraceEvents_ShowHelpEvent(nHelpID));
 		}
 	}
 
