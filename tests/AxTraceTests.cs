@@ -39,7 +39,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J1_OcxAndSinkAreAttachedWithTheWindowAndTheSinkDetachedWhenItGoes()
+		public void OcxAndSinkAreAttachedWithTheWindowAndTheSinkDetachedWhenItGoes()
 		{
 			int helpId = 0;
 			trace.ShowHelp += (sender, e) => helpId = e.nHelpID;
@@ -52,7 +52,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J2_TracesAreAddedFilledRespannedStyledAndRemoved()
+		public void TracesAreAddedFilledRespannedStyledAndRemoved()
 		{
 			double[] freqs = { 1, 2, 4 }, outputs = { 10, 20, 40 };
 			short list = trace.AddTraceList(3, ref freqs[0], false);
@@ -82,7 +82,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J3_MarkersAreSetTitledWalkedAndRemoved()
+		public void MarkersAreSetTitledWalkedAndRemoved()
 		{
 			short t = AddTrace(0, 10, 30);
 			short m0 = trace.AddMarker(t, 0.5, 0), m1 = trace.AddMarker(t, 1, 0);
@@ -119,7 +119,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J4_LineLimitsAndLimitMarkersAreAddedWalkedAcrossTracesAndRemoved()
+		public void LineLimitsAndLimitMarkersAreAddedWalkedAcrossTracesAndRemoved()
 		{
 			short t0 = AddTrace(0, 0), gone = AddTrace(0, 0), t2 = AddTrace(0, 0);
 			trace.AddLineLimit(t0, 1, 0, 5, 10, 6);
@@ -153,7 +153,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J5_RippleIsMeasuredWithinItsRangeAndRemoved()
+		public void RippleIsMeasuredWithinItsRangeAndRemoved()
 		{
 			short t = AddTrace(-100, 3, 5, 4, 100);
 			trace.AddRippleLimit(t, 1, 3, 0.5);
@@ -167,7 +167,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J6_DisplayRangesAutoScaleModesAndReset()
+		public void DisplayRangesAutoScaleModesAndReset()
 		{
 			double lowIn = 0, lowOut = 0, highIn = 0, highOut = 0;
 			trace.SetDisplayInputRange(0, 100);
@@ -206,7 +206,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J7_PrintPrintsAPageEachCall()
+		public void PrintPrintsAPageEachCall()
 		{
 			trace.Print();
 			trace.Print();
@@ -214,7 +214,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J8_PropertiesWhileSwitchedOnAndShowHelpReachTheHandlers()
+		public void PropertiesWhileSwitchedOnAndShowHelpReachTheHandlers()
 		{
 			object propertiesSender = null;
 			_DTraceEvents_ShowHelpEvent help = null;
@@ -240,7 +240,7 @@ namespace Axtracelib.Tests
 		}
 
 		[Fact]
-		public void J9_CallBeforeOcxIsAttachedThrowsNamingTheMethod()
+		public void CallBeforeOcxIsAttachedThrowsNamingTheMethod()
 		{
 			AxTrace unattached = new AxTrace();
 			AxTrace.InvalidActiveXStateException e = Assert.Throws<AxTrace.InvalidActiveXStateException>(() => unattached.AddTrace(3, 0, 1));
